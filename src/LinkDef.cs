@@ -142,6 +142,49 @@ public static class LinkDef {
     public static readonly uint   LEN_SRAM_ERR        =  3;
     public static readonly uint   LEN_FLASH_ERR       =  3;
     public static readonly uint   LEN_MODE_ERR        =  3;
+    //--- リンク状態
+    public const byte             SYSTEM_LINK_OFF     = (byte)LinkEnum.State.Non;
+    public const byte             SYSTEM_LINK_ST      = (byte)LinkEnum.State.IsBusyLink;
+    public const byte             SYSTEM_LINK_QUIT    = (byte)LinkEnum.State.IsBusyUnlink;
+    public const byte             SYSTEM_LINK_EXE     = (byte)LinkEnum.State.IsBusyUpdate;
+    public const byte             SYSTEM_LINK_ON      = (byte)LinkEnum.State.Comp;
+    //--- 送信コマンド
+    public const byte             SYSTEM_CMD_SND_NONE     = (byte)LinkEnum.Cmd.Non;
+    public const byte             SYSTEM_CMD_SND_START    = (byte)LinkEnum.Cmd.Start;
+    public const byte             SYSTEM_CMD_SND_STOP     = (byte)LinkEnum.Cmd.Stop;
+    public const byte             SYSTEM_CMD_SND_QUIT     = (byte)LinkEnum.Cmd.PerfStop;
+    public const byte             SYSTEM_CMD_SND_VER      = (byte)LinkEnum.Cmd.Ver;
+    public const byte             SYSTEM_CMD_SND_ALL_SIZE = (byte)LinkEnum.Cmd.ReadConf;
+    //--- 再接続ステップ（待機中）
+    public const byte             RELNK_INI_STEP_INI      = (byte)LinkEnum.Step.CheckServ;
+    public const byte             RELNK_INI_STEP_CLOSE    = (byte)LinkEnum.Step.Unlink;
+    public const byte             RELNK_INI_STEP_WAIT     = (byte)LinkEnum.Step.Relink;
+    //--- 再接続ステップ（測定中）
+    public const byte             RELNK_ACT_STEP_INI      = (byte)LinkEnum.Step.CheckCmd;
+    public const byte             RELNK_ACT_STEP_CHK      = (byte)LinkEnum.Step.CheckSeq;
+    public const byte             RELNK_ACT_STEP_CLOSE    = (byte)LinkEnum.Step.Unlink;
+    public const byte             RELNK_ACT_STEP_WAIT     = (byte)LinkEnum.Step.Relink;
+    public const byte             RELNK_ACT_STEP_END      = (byte)LinkEnum.Step.DataReq;
+    public const byte             RELNK_ACT_STEP_RCV      = (byte)LinkEnum.Step.RecvWait;
+    //--- リンク確認リトライ最大数
+    public const byte             LINKSTATE_RTRY_MAX      = 3;
+    //--- 受信コマンド
+    public const byte             UINT8_CMD_START             = 0x01;
+    public const byte             UINT8_CMD_STOP              = 0x02;
+    public const byte             UINT8_CMD_VERSION_REQ       = 0x05;
+    public const byte             UINT8_CMD_ACK               = 0x06;
+    public const byte             UINT8_CMD_ACTION_HEIGHT_REQ = 0x07;
+    public const byte             UINT8_CMD_CONF_READ_ALL_REQ = 0x0B;
+    public const byte             UINT8_CMD_ERR_SRAM          = 0x0F;
+    public const byte             UINT8_CMD_ERR_FLASH         = 0x2F;
+    public const byte             UINT8_CMD_ERR_MODE          = 0x3F;
+    //--- データ送出コマンド（マスク後の値）
+    public const byte             UINT8_CMD_MASK              = 0x0F;
+    public const byte             UINT8_CMD_DATA_SHORT        = 0x03;
+    public const byte             UINT8_CMD_DATA_LONG         = 0x04;
+    public const byte             UINT8_CMD_DATA_REQ          = 0x0C;
+    //--- 最短電文長
+    public const byte             UINT8_RCV_MIN_LEN           = 3;
 }
 /// <summary>
 /// 設定ファイル定義定数
