@@ -220,6 +220,7 @@ namespace EmgEyeBLE
     {
       // '開始・終了状態変更
       var CmdAction = new ClassLinkAction();
+      stDev.State.Start = CheckAction.Checked;
       CmdAction.ChangeStartState(ref stDev);
     }
 

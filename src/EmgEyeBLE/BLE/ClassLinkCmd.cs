@@ -229,8 +229,8 @@ namespace EmgEyeBLE.BLE
             ClassLink class_link = new ClassLink();
             //宣言
             byte[] cmd_buff = { 0x0D, 0x40 };
-            // Send.Cmd is not cleared here or in CheckAhCmd, so it stays Ah until other code
-            // changes it.
+            // Send.Cmd stays Ah until CheckAhCmd takes a matching reply, so it is resent until
+            // then.
             class_link.SendData(ref stGatt, cmd_buff);
         }
 
@@ -253,6 +253,9 @@ namespace EmgEyeBLE.BLE
                     (stDev.Recv.Raw.Data[1] == (byte)LinkEnum.Cmd.Ah) &&
                     (stDev.Recv.Raw.Data[4] == LinkDef.ETX))
                 {
+                    //送信コマンドを閉じる
+                    stDev.Send.Cmd = (byte)LinkEnum.Cmd.Non;
+
                     //残量反映
                     stDev.State.Ah.Value = stDev.Recv.Raw.Data[2];
 

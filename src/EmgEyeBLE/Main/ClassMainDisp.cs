@@ -195,8 +195,9 @@ namespace EmgEyeBLE.Main
                 
                 Label.Text = "Ver -.--";
 
-                // The gauge is reset to state 1 directly. The cached Ah.Color is not updated, so
-                // after relinking it may skip a needed colour change.
+                // The gauge is reset to state 1 directly, and the cached Ah.Color with it, so
+                // after relinking the colour is set again.
+                stDev.State.Ah.Color = 1;
                 ModifyProgressBarColor.SetState(Progress, 1);
                 Progress.Value = 0;
 
