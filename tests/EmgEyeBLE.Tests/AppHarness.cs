@@ -51,6 +51,17 @@ namespace EmgEyeBLE.Tests
             get { return (ClassLinkSturct.Gatt)typeof(FormMain).GetField("stGatt", Private).GetValue(null); }
         }
 
+        /// <summary>
+        /// Ends the workers of a form that was closed while linked, as the end of the process would.
+        /// </summary>
+        public static void SetLink(byte link)
+        {
+            FieldInfo field = typeof(FormMain).GetField("stDev", Private);
+            var dev = (ClassLinkSturct.DevInfo)field.GetValue(null);
+            dev.State.Link = link;
+            field.SetValue(null, dev);
+        }
+
         public T Get<T>(string field)
         {
             return (T)typeof(FormMain).GetField(field, Private).GetValue(Form);
@@ -118,6 +129,10 @@ namespace EmgEyeBLE.Tests
             WaitFor(() => !Get<System.ComponentModel.BackgroundWorker>("BgWorkerCmd").IsBusy &&
                           !Get<System.ComponentModel.BackgroundWorker>("BgWorkerRelink").IsBusy &&
                           !Get<System.ComponentModel.BackgroundWorker>("BgWorkerLink").IsBusy, "workers ended");
+            if (Gatt.Char != null)
+            {
+                Gatt.Char.Service.Dispose();
+            }
         }
 
         private static void StartUiThread()
