@@ -31,6 +31,12 @@ namespace EmgEyeBLE.Tests
             Directory.CreateDirectory(Dir);
             File.WriteAllText(Path.Combine(Dir, "EmgEyeBLE.ini"), ini.Replace("{dir}", Dir));
             Directory.SetCurrentDirectory(Dir);
+            if (Dev.State.Link != LinkDef.SYSTEM_LINK_OFF)
+            {
+                //前のテストが残したリンクを閉じる
+                SetLink(LinkDef.SYSTEM_LINK_OFF);
+                CloseLink();
+            }
             StartUiThread();
             Form = Ui(() =>
             {
@@ -72,9 +78,19 @@ namespace EmgEyeBLE.Tests
             return (T)invoker.Invoke(work);
         }
 
+        /// <summary>
+        /// Runs on the one UI thread of the test run: Mono's Windows Forms wants every control made
+        /// there.
+        /// </summary>
+        public static void OnUi(Action work)
+        {
+            StartUiThread();
+            invoker.Invoke(work);
+        }
+
         public void Ui(Action work)
         {
-            invoker.Invoke(work);
+            OnUi(work);
         }
 
         /// <summary>
@@ -95,8 +111,8 @@ namespace EmgEyeBLE.Tests
             ComboBox devices = Get<ComboBox>("ComboDevList");
             WaitFor(() => Ui(() => devices.Items.Count) > index, "sensor listed");
             Ui(() => devices.SelectedIndex = index);
-            Click("CheckLink");
-            WaitFor(() => Dev.State.Link == LinkDef.SYSTEM_LINK_ON && Ui(() => Get<ComboBox>("ComboMode").SelectedIndex) >= 0, "linked");
+            ClickLink();
+            WaitFor(() => Dev.State.Link == LinkDef.SYSTEM_LINK_ON && !LinkWorkerBusy, "linked");
             return SimulatedSensor.Find(Gatt.Adv.ArgsList[index].BluetoothAddress);
         }
 
@@ -105,7 +121,7 @@ namespace EmgEyeBLE.Tests
             var watch = Stopwatch.StartNew();
             while (!condition())
             {
-                Assert.True(watch.Elapsed.TotalSeconds < seconds, "timed out waiting for " + what);
+                Assert.True(watch.Elapsed.TotalSeconds < seconds, "timed out waiting for " + what + $" (link {Dev.State.Link}, start {Dev.State.Start}, cmd {Dev.Send.Cmd}, relink {Dev.State.Relink.Standby.Step}/{Dev.State.Relink.Act.Step})");
                 Thread.Sleep(50);
             }
         }
@@ -121,7 +137,7 @@ namespace EmgEyeBLE.Tests
                 }
                 if (Dev.State.Link == LinkDef.SYSTEM_LINK_ON)
                 {
-                    Click("CheckLink");
+                    ClickLink();
                 }
                 WaitFor(() => Dev.State.Link == LinkDef.SYSTEM_LINK_OFF, "unlinked");
                 Ui(() => Form.Close());
@@ -129,6 +145,25 @@ namespace EmgEyeBLE.Tests
             WaitFor(() => !Get<System.ComponentModel.BackgroundWorker>("BgWorkerCmd").IsBusy &&
                           !Get<System.ComponentModel.BackgroundWorker>("BgWorkerRelink").IsBusy &&
                           !Get<System.ComponentModel.BackgroundWorker>("BgWorkerLink").IsBusy, "workers ended");
+            CloseLink();
+        }
+
+        private bool LinkWorkerBusy
+        {
+            get { return Ui(() => Get<System.ComponentModel.BackgroundWorker>("BgWorkerLink").IsBusy); }
+        }
+
+        /// <summary>
+        /// 接続/切断, once the last one has run through, as the user can click it only then.
+        /// </summary>
+        public void ClickLink()
+        {
+            WaitFor(() => !LinkWorkerBusy, "link worker idle");
+            Click("CheckLink");
+        }
+
+        private static void CloseLink()
+        {
             if (Gatt.Char != null)
             {
                 Gatt.Char.Service.Dispose();

@@ -197,7 +197,7 @@ namespace EmgEyeBLE.Tests
             {
                 SimulatedSensor sensor = app.Connect(1);
                 WaitFor(() => AppHarness.Dev.State.Ah.Color == 2, "low battery colour");
-                app.Click("CheckLink");
+                app.ClickLink();
                 WaitFor(() => AppHarness.Dev.State.Link == LinkDef.SYSTEM_LINK_OFF, "unlinked");
                 Assert.Null(AppHarness.Gatt.Char);
                 WaitFor(() => app.Ui(() => app.Get<CheckBox>("CheckLink").Text == "接続(&O)" && !app.Get<CheckBox>("CheckAction").Enabled &&

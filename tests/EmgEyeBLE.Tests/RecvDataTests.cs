@@ -199,26 +199,29 @@ namespace EmgEyeBLE.Tests
         [Fact]
         public void ModeIndex_MapsZeroToZeroAndNToNPlusSeven()
         {
-            var text = new TextBox();
-            var gain = new ComboBox();
-            var freq = new ComboBox();
-            var mode = new ComboBox();
-            var rate = new ComboBox();
-            foreach (ComboBox combo in new[] { gain, freq, mode, rate })
+            AppHarness.OnUi(() =>
             {
-                combo.Items.AddRange(new object[] { "0", "1", "2", "3", "4", "5", "6" });
-                combo.SelectedIndex = 0;
-            }
-            dev.State.Link = LinkDef.SYSTEM_LINK_ON;
-            foreach (int index in new[] { 0, 3 })
-            {
-                mode.SelectedIndex = index;
-                new ClassMainDisp().GetDispConf(ref text, ref gain, ref freq, ref mode, ref rate, ref dev);
-                Assert.Equal(index == 0 ? 0 : 10, dev.State.Conf.Mode.Value);
-                mode.SelectedIndex = 6;
-                new ClassMainFile().ReadParamConf(ref text, ref gain, ref freq, ref mode, ref rate, ref dev);
-                Assert.Equal(index, mode.SelectedIndex);
-            }
+                var text = new TextBox();
+                var gain = new ComboBox();
+                var freq = new ComboBox();
+                var mode = new ComboBox();
+                var rate = new ComboBox();
+                foreach (ComboBox combo in new[] { gain, freq, mode, rate })
+                {
+                    combo.Items.AddRange(new object[] { "0", "1", "2", "3", "4", "5", "6" });
+                    combo.SelectedIndex = 0;
+                }
+                dev.State.Link = LinkDef.SYSTEM_LINK_ON;
+                foreach (int index in new[] { 0, 3 })
+                {
+                    mode.SelectedIndex = index;
+                    new ClassMainDisp().GetDispConf(ref text, ref gain, ref freq, ref mode, ref rate, ref dev);
+                    Assert.Equal(index == 0 ? 0 : 10, dev.State.Conf.Mode.Value);
+                    mode.SelectedIndex = 6;
+                    new ClassMainFile().ReadParamConf(ref text, ref gain, ref freq, ref mode, ref rate, ref dev);
+                    Assert.Equal(index, mode.SelectedIndex);
+                }
+            });
         }
     }
 }
