@@ -86,6 +86,11 @@ namespace Stubs
             return true;
         }
 
+        private int SampleRate
+        {
+            get { return Freq == 2 ? 200 : 500; }
+        }
+
         private int FrameSamples
         {
             get { return Freq == 2 ? 16 : 32; }
@@ -93,7 +98,7 @@ namespace Stubs
 
         private int FramePeriodMs
         {
-            get { return FrameSamples * 1000 / (Freq == 2 ? 200 : 500); }
+            get { return FrameSamples * 1000 / SampleRate; }
         }
 
         private void Run()
@@ -245,7 +250,7 @@ namespace Stubs
         /// </summary>
         private int Sample(int number)
         {
-            double seconds = (double)number / (Freq == 2 ? 200 : 500);
+            double seconds = (double)number / SampleRate;
             int amplitude = Math.Min(2047, 300 * Math.Max(1, (int)Gain));
             return 2048 + (int)Math.Round(amplitude * Math.Sin(2 * Math.PI * 10 * seconds));
         }
