@@ -119,6 +119,7 @@ namespace Windows.Devices.Bluetooth.GenericAttributeProfile
     {
         Success,
         Unreachable,
+        ProtocolError,
     }
 
     public class GattDeviceServicesResult
@@ -230,8 +231,9 @@ namespace Windows.Devices.Bluetooth.GenericAttributeProfile
             return new AsyncOperation<GattCommunicationStatus>(() =>
             {
                 Service.CheckOpen();
-                Service.Sensor.Link(this);
-                return GattCommunicationStatus.Success;
+                return Service.Sensor.Link(this)
+                    ? GattCommunicationStatus.Success
+                    : GattCommunicationStatus.ProtocolError;
             });
         }
 

@@ -1,7 +1,8 @@
 // Stand-in for the wireless EMG amplifier, which can't be had here: it speaks the sensor's wire
 // protocol (../shared/PROTOCOL.md) with state of its own and answers on a thread of its own.
 // EMG_SENSOR_DROPOUT=N makes it fall silent after N data frames of a measurement, as if out of
-// range, until the app links again (a new Notify write).
+// range, until the app links again (a new Notify write). RefusesNotify makes it turn the Notify
+// write down, as a sensor whose firmware refuses it.
 using System;
 using System.Collections.Concurrent;
 using System.Linq;
@@ -28,6 +29,7 @@ namespace Stubs
         public volatile byte Mode;
         public volatile byte Battery;
         public volatile bool Measuring;
+        public volatile bool RefusesNotify;
 
         private readonly byte major;
         private readonly byte minor;
@@ -58,10 +60,19 @@ namespace Stubs
             return All.FirstOrDefault(sensor => sensor.Address == address);
         }
 
-        internal void Link(GattCharacteristic characteristic)
+        /// <summary>
+        /// Takes the Notify write and sends to that characteristic from then on; false, and no
+        /// link, while RefusesNotify is set.
+        /// </summary>
+        internal bool Link(GattCharacteristic characteristic)
         {
+            if (RefusesNotify)
+            {
+                return false;
+            }
             link = characteristic;
             silent = false;
+            return true;
         }
 
         internal void Unlink(GattDeviceService service)

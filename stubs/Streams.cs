@@ -50,7 +50,7 @@ namespace Windows.Storage.Streams
         }
     }
 
-    public class DataReader
+    public class DataReader : IDisposable
     {
         private readonly byte[] data;
         private int position;
@@ -69,6 +69,10 @@ namespace Windows.Storage.Streams
         {
             Array.Copy(data, position, value, 0, value.Length);
             position += value.Length;
+        }
+
+        public void Dispose()
+        {
         }
     }
 }

@@ -384,9 +384,12 @@ namespace EmgEyeBLE
 
       //---< BLE受信デバイス表示 >---
 
-      if (ComboDevList.Items.Count < stGatt.Adv.ArgsList.Count)
+      lock (stGatt.Adv.ArgsList)
       {
-        ComboDevList.Items.Add(stGatt.Adv.ArgsList[ComboDevList.Items.Count].Advertisement.LocalName);
+        if (ComboDevList.Items.Count < stGatt.Adv.ArgsList.Count)
+        {
+          ComboDevList.Items.Add(stGatt.Adv.ArgsList[ComboDevList.Items.Count].Advertisement.LocalName);
+        }
       }
     }
 
@@ -564,17 +567,21 @@ namespace EmgEyeBLE
       }
       // Devices are de-duplicated by Bluetooth address, so repeated advertisements from one device
       // add only its first entry. Advertisements with an empty LocalName are skipped before this
-      // point, so every listed entry has a name to show.
-      for (var i = 0; i < stGatt.Adv.ArgsList.Count; i++)
+      // point, so every listed entry has a name to show. The list is locked, as the display timer
+      // reads it on the UI thread.
+      lock (stGatt.Adv.ArgsList)
       {
-        if (stGatt.Adv.ArgsList[i].BluetoothAddress == args.BluetoothAddress)
+        for (var i = 0; i < stGatt.Adv.ArgsList.Count; i++)
         {
-          return;
+          if (stGatt.Adv.ArgsList[i].BluetoothAddress == args.BluetoothAddress)
+          {
+            return;
+          }
         }
-      }
 
-      //・受信データ追加
-      stGatt.Adv.ArgsList.Add(args);
+        //・受信データ追加
+        stGatt.Adv.ArgsList.Add(args);
+      }
     }
 
     // '********************************************************
@@ -593,6 +600,7 @@ namespace EmgEyeBLE
       var stReader = DataReader.FromBuffer(args.CharacteristicValue);
       var abytBuf = new byte[args.CharacteristicValue.Length];
       stReader.ReadBytes(abytBuf);
+      stReader.Dispose();
 
       //・バッファに収まらない場合は未処理データを破棄
       if ((long)stDev.Recv.Raw.Len + abytBuf.LongLength > stDev.Recv.Raw.Data.LongLength)

@@ -148,7 +148,7 @@ namespace EmgEyeBLE.Tests
             CloseLink();
         }
 
-        private bool LinkWorkerBusy
+        public bool LinkWorkerBusy
         {
             get { return Ui(() => Get<System.ComponentModel.BackgroundWorker>("BgWorkerLink").IsBusy); }
         }

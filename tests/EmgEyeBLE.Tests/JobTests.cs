@@ -61,6 +61,24 @@ namespace EmgEyeBLE.Tests
         {
             using (var app = new AppHarness("[BluetoothLE]\r\nFilePath={dir}\r\nFrameRate=4\r\n"))
             {
+                //通知の設定を断るセンサーには繋がず、接続に戻る
+                ComboBox devices = app.Get<ComboBox>("ComboDevList");
+                WaitFor(() => app.Ui(() => devices.Items.Count) > 0, "sensor listed");
+                SimulatedSensor refusing = SimulatedSensor.Find(AppHarness.Gatt.Adv.ArgsList[0].BluetoothAddress);
+                refusing.RefusesNotify = true;
+                try
+                {
+                    app.Ui(() => devices.SelectedIndex = 0);
+                    app.ClickLink();
+                    WaitFor(() => !app.LinkWorkerBusy, "connect given up");
+                }
+                finally
+                {
+                    refusing.RefusesNotify = false;
+                }
+                Assert.Equal(LinkDef.SYSTEM_LINK_OFF, AppHarness.Dev.State.Link);
+                Assert.Null(AppHarness.Gatt.Char);
+
                 SimulatedSensor sensor = app.Connect(0);
                 WaitFor(() => app.Ui(() => app.Get<Label>("LabelOnOff").Text) == "Ver 1.05", "version shown");
                 app.Ui(() =>
@@ -99,6 +117,11 @@ namespace EmgEyeBLE.Tests
                 WaitFor(() => AppHarness.Dev.Recv.Seq.Now >= 320, "samples received");
                 int[] graph = AppHarness.Dev.Recv.Graph.Data;
                 Assert.Contains(graph.Skip(LinkDef.GRAPH_MAX - 32), v => v != 0);
+                //描き替えた前のグラフ画像は解放される
+                PictureBox picture = app.Get<PictureBox>("PicGraph");
+                Image drawn = app.Ui(() => picture.Image);
+                WaitFor(() => app.Ui(() => picture.Image) != drawn, "graph redrawn");
+                Assert.Throws<ArgumentException>(() => drawn.Width);
                 string unit = sensor.Freq == 1 ? " 2" : "5 ";
                 WaitFor(() => app.Ui(() => app.Get<Label>("LabelUnitX01").Text) == unit, "time axis labelled");
                 Assert.Equal("停止(&A)", app.Ui(() => app.Get<CheckBox>("CheckAction").Text));

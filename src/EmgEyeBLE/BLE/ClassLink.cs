@@ -166,6 +166,12 @@ namespace EmgEyeBLE.BLE
                 }
                 Thread.Sleep(500);
             }
+            // A completed write can still be refused by the device, so the GATT status is checked
+            // as well.
+            if (resCfg.GetResults() != GattCommunicationStatus.Success)
+            {
+                return (false);
+            }
             return (true);
         }
         #endregion
@@ -182,7 +188,8 @@ namespace EmgEyeBLE.BLE
                         bool bDisp)
         {
             // Order matters: device, then services, then characteristic. A failure at any step
-            // returns false and leaves stGatt.Char unchanged from before the call.
+            // returns false; only the last step sets stGatt.Char, before it enables notifications,
+            // so a failure there leaves the new characteristic in stGatt.Char.
             BluetoothLEDevice BleDev = GetBluetoothLEDev(ref stGatt);
             if(BleDev == null)
             {

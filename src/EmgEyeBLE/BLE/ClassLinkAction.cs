@@ -227,6 +227,9 @@ namespace EmgEyeBLE.BLE
             {
                 if (stDev.State.Relink.Act.Retry > LinkDef.LINKSTATE_RTRY_MAX)
                 {
+                    //リトライ回数のクリア
+                    stDev.State.Relink.Act.Retry = 0;
+
                     stDev.State.Relink.Act.Step = LinkDef.RELNK_ACT_STEP_END;
                 }
                 else

@@ -41,11 +41,11 @@ namespace EmgEyeBLE.BLE
             try
             {
                 //ファイルに追加書き込み
-                StreamWriter sw = new StreamWriter(strFile, true, enc);
-                // The "F" format is culture dependent, so the log lines follow the system locale.
-                sw.WriteLine("[" + dt.ToString("F") + "] >> " + strText);
-                // The writer is not in a using block, so an exception from WriteLine skips Close.
-                sw.Close();
+                using (StreamWriter sw = new StreamWriter(strFile, true, enc))
+                {
+                    // The "F" format is culture dependent, so the log lines follow the system locale.
+                    sw.WriteLine("[" + dt.ToString("F") + "] >> " + strText);
+                }
             }
             catch (Exception e)
             {
@@ -112,15 +112,19 @@ namespace EmgEyeBLE.BLE
             {
                 //ファイル作成
                 StreamWriter sw = new StreamWriter(strPath, true, enc);
+                try
+                {
+                    //ヘッダ
+                    SaveEmgHeader(ref sw, ref stDev);
 
-                //ヘッダ
-                SaveEmgHeader(ref sw, ref stDev);
-
-                //データ
-                SaveEmgData(ref sw, ref stDev);
-
-                //ファイルクローズ
-                sw.Close();
+                    //データ
+                    SaveEmgData(ref sw, ref stDev);
+                }
+                finally
+                {
+                    //ファイルクローズ
+                    sw.Close();
+                }
             }
             catch (Exception e)
             {

@@ -13,7 +13,7 @@ namespace EmgEyeBLE.Graph
         /// </summary>
         private void DispDataLine(ref PictureBox Pic, ref Graphics Graphic, ref ClassLinkSturct.DevInfo stDev)
         {
-            // The pen is created on every redraw and never disposed.
+            // The pen is created on every redraw and disposed after it.
             Pen pen = new Pen(Color.Yellow, 1f);
 
             for(int iCnt = 0; iCnt < LinkDef.GRAPH_MAX - 1; ++iCnt)
@@ -22,6 +22,8 @@ namespace EmgEyeBLE.Graph
                                  Pic.Width * iCnt / LinkDef.GRAPH_MAX, Pic.Height - (stDev.Recv.Graph.Data[iCnt] * Pic.Height / LinkDef.VALUE_MAX),
                                  Pic.Width * (iCnt + 1) / LinkDef.GRAPH_MAX, Pic.Height - (stDev.Recv.Graph.Data[iCnt + 1] * Pic.Height / LinkDef.VALUE_MAX));
             }
+
+            pen.Dispose();
 
             // Records the drawn sequence so a later redraw can tell whether new data has arrived.
             stDev.Recv.Seq.Prev = stDev.Recv.Seq.Now;
@@ -66,6 +68,10 @@ namespace EmgEyeBLE.Graph
                     Graphic.DrawLine(penDiv, 0, Pic.Height * iCnt / LinkDef.YLINE_DIV_CNT, Pic.Width, Pic.Height * iCnt / LinkDef.YLINE_DIV_CNT);
                 }
             }
+
+            penAxis.Dispose();
+            penDiv.Dispose();
+            penOffst.Dispose();
         }
 
         public void DispGraph(ref PictureBox Pic, ref ClassLinkSturct.DevInfo stDev)
@@ -87,8 +93,13 @@ namespace EmgEyeBLE.Graph
 
             graphics.Dispose();
 
-            // The previous Image is replaced without being disposed.
+            // The previous Image is disposed once it is replaced.
+            Image imgPrev = Pic.Image;
             Pic.Image = bmp;
+            if(imgPrev != null)
+            {
+                imgPrev.Dispose();
+            }
         }
 
     }

@@ -226,6 +226,8 @@ namespace EmgEyeBLE.Main
                 strPath = dlg.SelectedPath;
                 Text.Text = strPath;
             }
+
+            dlg.Dispose();
         }
 
         /// <summary>
