@@ -106,14 +106,23 @@ namespace EmgEyeBLE.Tests
             Ui(() => typeof(FormMain).GetMethod(name, Private).Invoke(Form, new object[] { Form, EventArgs.Empty }));
         }
 
-        public SimulatedSensor Connect(int index)
+        /// <summary>
+        /// Picks the sensor listed at index, once it is listed.
+        /// </summary>
+        public SimulatedSensor Select(int index)
         {
             ComboBox devices = Get<ComboBox>("ComboDevList");
             WaitFor(() => Ui(() => devices.Items.Count) > index, "sensor listed");
             Ui(() => devices.SelectedIndex = index);
+            return SimulatedSensor.Find(Gatt.Adv.ArgsList[index].BluetoothAddress);
+        }
+
+        public SimulatedSensor Connect(int index)
+        {
+            SimulatedSensor sensor = Select(index);
             ClickLink();
             WaitFor(() => Dev.State.Link == LinkDef.SYSTEM_LINK_ON && !LinkWorkerBusy, "linked");
-            return SimulatedSensor.Find(Gatt.Adv.ArgsList[index].BluetoothAddress);
+            return sensor;
         }
 
         public static void WaitFor(Func<bool> condition, string what, int seconds = 15)

@@ -62,13 +62,10 @@ namespace EmgEyeBLE.Tests
             using (var app = new AppHarness("[BluetoothLE]\r\nFilePath={dir}\r\nFrameRate=4\r\n"))
             {
                 //通知の設定を断るセンサーには繋がず、接続に戻る
-                ComboBox devices = app.Get<ComboBox>("ComboDevList");
-                WaitFor(() => app.Ui(() => devices.Items.Count) > 0, "sensor listed");
-                SimulatedSensor refusing = SimulatedSensor.Find(AppHarness.Gatt.Adv.ArgsList[0].BluetoothAddress);
+                SimulatedSensor refusing = app.Select(0);
                 refusing.RefusesNotify = true;
                 try
                 {
-                    app.Ui(() => devices.SelectedIndex = 0);
                     app.ClickLink();
                     WaitFor(() => !app.LinkWorkerBusy, "connect given up");
                 }
