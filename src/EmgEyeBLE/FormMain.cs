@@ -181,7 +181,7 @@ namespace EmgEyeBLE
     {
       //・処理中は、処理しない
 
-      if ((stDev.State.Link == 1) || (stDev.State.Link == 2))
+      if ((stDev.State.Link == LinkDef.SYSTEM_LINK_ST) || (stDev.State.Link == LinkDef.SYSTEM_LINK_QUIT))
       {
         return;
       }
@@ -293,7 +293,7 @@ namespace EmgEyeBLE
       TimerGraph.Interval = 100 + (stDev.State.Conf.Rate * 100);
 
       //・設定送信
-      stDev.Send.Cmd = 4;
+      stDev.Send.Cmd = (byte)LinkEnum.Cmd.Gain;
     }
 
     // '********************************************************
@@ -311,7 +311,7 @@ namespace EmgEyeBLE
     {
       // Clears any queued command along with the start flag, so a cancelled start does not leave a
       // pending send.
-      stDev.Send.Cmd = 0;
+      stDev.Send.Cmd = LinkDef.SYSTEM_CMD_SND_NONE;
       stDev.State.Start = false;
     }
 
@@ -331,12 +331,12 @@ namespace EmgEyeBLE
       //・再接続初期化
 
       stDev.State.Start = false;
-      // Link is forced back to 0 only when a relink step is in progress, so cancelling the start
-      // screen at any other time leaves the link state unchanged.
-      if (stDev.State.Relink.Standby.Step != 0)
+      // Link is forced back to OFF only when a relink step is in progress, so cancelling the
+      // start screen at any other time leaves the link state unchanged.
+      if (stDev.State.Relink.Standby.Step != LinkDef.RELNK_INI_STEP_INI)
       {
-        stDev.State.Link = 0;
-        stDev.State.Relink.Standby.Step = 0;
+        stDev.State.Link = LinkDef.SYSTEM_LINK_OFF;
+        stDev.State.Relink.Standby.Step = LinkDef.RELNK_INI_STEP_INI;
       }
     }
 
@@ -473,7 +473,7 @@ namespace EmgEyeBLE
       if (mstMenuItem == MenuOffsetCtrl)
       {
         //・コマンド発行
-        stDev.Send.Cmd = 9;
+        stDev.Send.Cmd = (byte)LinkEnum.Cmd.Offset;
       }
     }
 
@@ -517,7 +517,7 @@ namespace EmgEyeBLE
       var CmdLinkCmd = new ClassLinkCmd();
 
       //・接続状態の場合のみ
-      while ((stDev.State.Link == 4) || (stDev.State.Link == 3))
+      while ((stDev.State.Link == LinkDef.SYSTEM_LINK_ON) || (stDev.State.Link == LinkDef.SYSTEM_LINK_EXE))
       {
         //・コマンド送信
         CmdLinkCmd.SendSlcCmd(ref stDev, ref stGatt);
@@ -538,9 +538,9 @@ namespace EmgEyeBLE
     private void BgWorkerRelink_DoWork(object sender, System.ComponentModel.DoWorkEventArgs e)
     {
       var CmdLinkAction = new ClassLinkAction();
-      // Relink attempts repeat while Link is 3 or higher. Setting Link to 0 elsewhere ends this
+      // Relink attempts repeat while Link is EXE or ON. Setting Link to OFF elsewhere ends this
       // loop.
-      while (stDev.State.Link >= 3)
+      while (stDev.State.Link >= LinkDef.SYSTEM_LINK_EXE)
       {
         CmdLinkAction.DoWorkRelink(ref stDev, ref stGatt);
       }

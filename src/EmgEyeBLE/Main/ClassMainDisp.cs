@@ -9,14 +9,14 @@ namespace EmgEyeBLE.Main
     class ClassMainDisp
     {
         /// <summary>
-        /// Only acts in link state 4; every other state is left to UpdateUnlinkDisp, so the two
+        /// Only acts in link state ON; every other state is left to UpdateUnlinkDisp, so the two
         /// together cover each state once.
         /// </summary>
         private void UpdateLinkComp(ref CheckBox CheckLink, ref ComboBox Combo, ref CheckBox CheckAction, ref CheckBox CheckSave,
                                     ref Panel PanelMain, ref ToolStripMenuItem Menu,
                                     ref Panel PanelLink, ref Panel PanelUnlink, ref ClassLinkSturct.DevInfo stDev)
         {
-            if(stDev.State.Link != 4)
+            if(stDev.State.Link != LinkDef.SYSTEM_LINK_ON)
             {
                 return;
             }
@@ -47,27 +47,27 @@ namespace EmgEyeBLE.Main
         }
 
         /// <summary>
-        /// Handles every link state except 4. States 1 and 3 show the connecting panel, 2 the
+        /// Handles every link state except ON. States ST and EXE show the connecting panel, QUIT the
         /// disconnecting panel, and any other value unlocks connect and device choice.
         /// </summary>
         private void UpdateUnlinkDisp(ref CheckBox CheckLink, ref ComboBox Combo, ref CheckBox CheckAction, ref CheckBox CheckSave,
                                       ref ToolStripMenuItem Menu, ref Panel PanelLink, ref Panel PanelUnlink,
                                       ref ClassLinkSturct.DevInfo stDev)
         {
-            if(4 == stDev.State.Link)
+            if(LinkDef.SYSTEM_LINK_ON == stDev.State.Link)
             {
                 return;
             }
 
             // While a link change is in progress the user can neither retry nor pick another
             // device.
-            if((1 == stDev.State.Link) || (3 == stDev.State.Link))
+            if((LinkDef.SYSTEM_LINK_ST == stDev.State.Link) || (LinkDef.SYSTEM_LINK_EXE == stDev.State.Link))
             {
                 CheckLink.Enabled = false;
                 Combo.Enabled = false;
                 PanelLink.Visible = true;
             }
-            else if(2 == stDev.State.Link)
+            else if(LinkDef.SYSTEM_LINK_QUIT == stDev.State.Link)
             {
                 CheckLink.Enabled = false;
                 Combo.Enabled = false;
@@ -180,7 +180,7 @@ namespace EmgEyeBLE.Main
         {
             ClassLinkFile m_classLinkFile = new ClassLinkFile();
 
-            if(stDev.State.Link == 4)
+            if(stDev.State.Link == LinkDef.SYSTEM_LINK_ON)
             {
                 Panel.BackColor = System.Drawing.Color.Blue;
                 
@@ -269,7 +269,7 @@ namespace EmgEyeBLE.Main
 
             // Settings are saved and the view returns to the main panel only when a write was
             // requested and the link is up; otherwise the request stays pending.
-            if((stDev.State.Conf.Write == true) && (4 == stDev.State.Link))
+            if((stDev.State.Conf.Write == true) && (LinkDef.SYSTEM_LINK_ON == stDev.State.Link))
             {
 
                 m_classMainFile.SaveParamConf(ref stDev);
@@ -286,7 +286,7 @@ namespace EmgEyeBLE.Main
                                     ref Label LabelUnitX04, ref Label LabelUnitX05, ref ClassLinkSturct.DevInfo stDev)
         {
             // Without a link the time axis shows placeholders, since no rate is known.
-            if(4 != stDev.State.Link)
+            if(LinkDef.SYSTEM_LINK_ON != stDev.State.Link)
             {
                 LabelUnitX01.Text = "**";
                 LabelUnitX02.Text = "**";
@@ -324,7 +324,7 @@ namespace EmgEyeBLE.Main
         public void UpdatePanelDispState(ref Panel PanelStart, ref Panel PanelStop, ref Panel PanelRead,
                                          ref Panel PanelSave,  ref Panel PanelOffset, ref ClassLinkSturct.DevInfo stDev)
         {
-            if(4 != stDev.State.Link)
+            if(LinkDef.SYSTEM_LINK_ON != stDev.State.Link)
             {
                 PanelStart.Visible = false;
                 PanelStop.Visible = false;
@@ -334,10 +334,10 @@ namespace EmgEyeBLE.Main
                 return;
             }
 
-            // Commands 4, 5 and 6 all share the save panel.
-            switch((ushort)stDev.Send.Cmd)
+            // The gain, frequency and mode commands all share the save panel.
+            switch(stDev.Send.Cmd)
             {
-                case 1:
+                case (byte)LinkEnum.Cmd.Start:
                     PanelStart.Visible  = true;
                     PanelStart.BringToFront();
 
@@ -347,7 +347,7 @@ namespace EmgEyeBLE.Main
                     PanelOffset.Visible = false;
                     break;
 
-                case 2:
+                case (byte)LinkEnum.Cmd.Stop:
                     PanelStart.Visible  = false;
 
                     PanelStop.Visible   = true;
@@ -358,7 +358,7 @@ namespace EmgEyeBLE.Main
                     PanelOffset.Visible = false;
                     break;
 
-                case 4:
+                case (byte)LinkEnum.Cmd.Gain:
                     PanelStart.Visible  = false;
                     PanelStop.Visible   = false;
                     PanelRead.Visible   = false;
@@ -368,7 +368,7 @@ namespace EmgEyeBLE.Main
                     PanelOffset.Visible = false;
                     break;
 
-                case 5:
+                case (byte)LinkEnum.Cmd.Freq:
                     PanelStart.Visible = false;
                     PanelStop.Visible  = false;
                     PanelRead.Visible  = false;
@@ -378,7 +378,7 @@ namespace EmgEyeBLE.Main
                     PanelOffset.Visible = false;
                     break;
 
-                case 6:
+                case (byte)LinkEnum.Cmd.CalcMode:
                     PanelStart.Visible = false;
                     PanelStop.Visible  = false;
                     PanelRead.Visible  = false;
@@ -388,7 +388,7 @@ namespace EmgEyeBLE.Main
                     PanelOffset.Visible = false;
                     break;
 
-                case 10:
+                case (byte)LinkEnum.Cmd.ReadConf:
                     PanelStart.Visible = false;
                     PanelStop.Visible  = false;
 
@@ -421,16 +421,17 @@ namespace EmgEyeBLE.Main
         }
 
         /// <summary>
-        /// The relink panel shows once either the act or the standby relink sequence passes step 2.
+        /// The relink panel shows once either the act or the standby relink sequence passes the
+        /// CheckSeq step.
         /// </summary>
         public void UpdateRelinkPanelDisp(ref Panel Panel, ref ClassLinkSturct.DevInfo stDev)
         {
-            if(stDev.State.Relink.Act.Step > 2)
+            if(stDev.State.Relink.Act.Step > (byte)LinkEnum.Step.CheckSeq)
             {
                 Panel.Visible = true;
                 Panel.BringToFront();
             }
-            else if(stDev.State.Relink.Standby.Step > 2)
+            else if(stDev.State.Relink.Standby.Step > (byte)LinkEnum.Step.CheckSeq)
             {
                 Panel.Visible = true;
                 Panel.BringToFront();

@@ -118,7 +118,7 @@ namespace EmgEyeBLE.Main
             String        strPath = "";
             StringBuilder strBuff = new StringBuilder(1024);
             
-            if(4 != stDev.State.Link)
+            if(LinkDef.SYSTEM_LINK_ON != stDev.State.Link)
             {
                 return;
             }
