@@ -216,10 +216,10 @@ namespace EmgEyeBLE.BLE
         void RecvRelinkWait(
                         ref ClassLinkSturct.DevInfo stDev)
         {
-            // Raw value 12 is treated as the sign that the version reply arrived. Until then it
+            // DataReqAck is the sign that the sensor acknowledged the resend request. Until then it
             // retries every 500 ms, and after the limit it goes back to the END step to send the
             // request again.
-            if(stDev.Send.Cmd == 12)
+            if(stDev.Send.Cmd == (byte)LinkEnum.Cmd.DataReqAck)
             {
                 stDev.State.Relink.Act.Step = LinkDef.RELNK_ACT_STEP_INI;
             }
@@ -330,9 +330,9 @@ namespace EmgEyeBLE.BLE
 
                 //バージョンチェック
                 case LinkDef.RELNK_ACT_STEP_END:
-                    // Raw command 11 is queued after reconnecting; the RCV step then waits for
-                    // Send.Cmd to become 12.
-                    stDev.Send.Cmd = 11;
+                    // A resend request is queued after reconnecting; the RCV step then waits for
+                    // Send.Cmd to become DataReqAck.
+                    stDev.Send.Cmd = (byte)LinkEnum.Cmd.DataReq;
                     //受信完了待ち
                     stDev.State.Relink.Act.Step = LinkDef.RELNK_ACT_STEP_RCV;
                     break;

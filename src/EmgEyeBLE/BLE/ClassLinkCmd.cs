@@ -282,8 +282,8 @@ namespace EmgEyeBLE.BLE
         //ファーム番号要求送信
         private void SendVerCmd(ref ClassLinkSturct.Gatt stGatt)
         {
-            // The reply is matched on code 0x05 rather than the Ver enum value, with ETX at index
-            // 5.
+            // The reply is matched on code UINT8_CMD_VERSION_REQ rather than the Ver enum value,
+            // with ETX at index 5.
             ClassLink class_link = new ClassLink();
             //宣言
             byte[] cmd_buff = { 0x0D, 0x41 };
@@ -307,7 +307,7 @@ namespace EmgEyeBLE.BLE
             {
                 //コマンドチェック
                 if ((stDev.Recv.Raw.Data[0] == LinkDef.STX) &&
-                    (stDev.Recv.Raw.Data[1] == 0x05) &&
+                    (stDev.Recv.Raw.Data[1] == LinkDef.UINT8_CMD_VERSION_REQ) &&
                     (stDev.Recv.Raw.Data[5] == LinkDef.ETX))
                 {
                     //送信コマンドを閉じる
@@ -352,7 +352,7 @@ namespace EmgEyeBLE.BLE
         //測定設定要求送信
         private void SendAllConfCmd(ref ClassLinkSturct.Gatt stGatt)
         {
-            // The reply is matched on code 0x0B with ETX at index 5.
+            // The reply is matched on code UINT8_CMD_CONF_READ_ALL_REQ with ETX at index 5.
             ClassLink class_link = new ClassLink();
             //宣言
             byte[] cmd_buff = { 0x0D, 0xE0 };
@@ -376,7 +376,7 @@ namespace EmgEyeBLE.BLE
             {
                 //コマンドチェック
                 if ((stDev.Recv.Raw.Data[0] == LinkDef.STX) &&
-                    (stDev.Recv.Raw.Data[1] == 0x0B) &&
+                    (stDev.Recv.Raw.Data[1] == LinkDef.UINT8_CMD_CONF_READ_ALL_REQ) &&
                     (stDev.Recv.Raw.Data[5] == LinkDef.ETX))
                 {
                     //送信コマンドを閉じる
@@ -669,7 +669,7 @@ namespace EmgEyeBLE.BLE
             {
                 //コマンドチェック
                 if ((stDev.Recv.Raw.Data[0] == LinkDef.STX) &&
-                    (stDev.Recv.Raw.Data[1] == 0x0F) &&
+                    (stDev.Recv.Raw.Data[1] == LinkDef.UINT8_CMD_ERR_SRAM) &&
                     (stDev.Recv.Raw.Data[2] == LinkDef.ETX))
                 {
                     //受信バッファ前詰め
@@ -707,7 +707,7 @@ namespace EmgEyeBLE.BLE
             {
                 //コマンドチェック
                 if ((stDev.Recv.Raw.Data[0] == LinkDef.STX) &&
-                    (stDev.Recv.Raw.Data[1] == 0x2F) &&
+                    (stDev.Recv.Raw.Data[1] == LinkDef.UINT8_CMD_ERR_FLASH) &&
                     (stDev.Recv.Raw.Data[2] == LinkDef.ETX))
                 {
                     //受信バッファ前詰め
@@ -745,7 +745,7 @@ namespace EmgEyeBLE.BLE
             {
                 //コマンドチェック
                 if ((stDev.Recv.Raw.Data[0] == LinkDef.STX) &&
-                    (stDev.Recv.Raw.Data[1] == 0x3F) &&
+                    (stDev.Recv.Raw.Data[1] == LinkDef.UINT8_CMD_ERR_MODE) &&
                     (stDev.Recv.Raw.Data[2] == LinkDef.ETX))
                 {
                     //受信バッファ前詰め
