@@ -154,7 +154,7 @@ public static class LinkDef {
     public const byte             SYSTEM_CMD_SND_STOP     = (byte)LinkEnum.Cmd.Stop;
     public const byte             SYSTEM_CMD_SND_QUIT     = (byte)LinkEnum.Cmd.PerfStop;
     public const byte             SYSTEM_CMD_SND_VER      = (byte)LinkEnum.Cmd.Ver;
-    public const byte             SYSTEM_CMD_SND_ALL_SIZE = (byte)LinkEnum.Cmd.ReadConf;
+    public const byte             SYSTEM_CMD_SND_ALL_CONF = (byte)LinkEnum.Cmd.ReadConf;
     //--- 再接続ステップ（待機中）
     public const byte             RELNK_INI_STEP_INI      = (byte)LinkEnum.Step.CheckServ;
     public const byte             RELNK_INI_STEP_CLOSE    = (byte)LinkEnum.Step.Unlink;
@@ -173,7 +173,7 @@ public static class LinkDef {
     public const byte             UINT8_CMD_STOP              = 0x02;
     public const byte             UINT8_CMD_VERSION_REQ       = 0x05;
     public const byte             UINT8_CMD_ACK               = 0x06;
-    public const byte             UINT8_CMD_ACTION_HEIGHT_REQ = 0x07;
+    public const byte             UINT8_CMD_AH_REQ            = 0x07;
     public const byte             UINT8_CMD_CONF_READ_ALL_REQ = 0x0B;
     public const byte             UINT8_CMD_ERR_SRAM          = 0x0F;
     public const byte             UINT8_CMD_ERR_FLASH         = 0x2F;

@@ -380,8 +380,8 @@ namespace EmgEyeBLE.BLE
                         cLnkCmd.ProcAckCmdType(ref stDev, ref stGatt);
                     }
                     break;
-                //必要量確認コマンド
-                case LinkDef.UINT8_CMD_ACTION_HEIGHT_REQ:
+                //電池残量確認コマンド
+                case LinkDef.UINT8_CMD_AH_REQ:
                     bRet = cLnkCmd.CheckAhCmd(ref stDev);
                     break;
                 //conf送信コマンド

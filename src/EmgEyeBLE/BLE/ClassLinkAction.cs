@@ -30,7 +30,7 @@ namespace EmgEyeBLE.BLE
             // only end when that worker changes Send.Cmd.
             BgWorkerCmd.RunWorkerAsync();
 
-            // Stop, version and size requests are sent in turn. Each one busy-waits, with no
+            // Stop, version and settings requests are sent in turn. Each one busy-waits, with no
             // timeout, until the command worker clears Send.Cmd, so the link only becomes ON after
             // the device has answered all three.
             BgWorkerRelink.RunWorkerAsync();
@@ -48,11 +48,11 @@ namespace EmgEyeBLE.BLE
             {
             } while (stDev.Send.Cmd == LinkDef.SYSTEM_CMD_SND_VER);
 
-            stDev.Send.Cmd = LinkDef.SYSTEM_CMD_SND_ALL_SIZE;
+            stDev.Send.Cmd = LinkDef.SYSTEM_CMD_SND_ALL_CONF;
             //送信完了待ち
             do
             {
-            } while (stDev.Send.Cmd == LinkDef.SYSTEM_CMD_SND_ALL_SIZE);
+            } while (stDev.Send.Cmd == LinkDef.SYSTEM_CMD_SND_ALL_CONF);
 
             //リンク状態を【通信可能】へ変更
             stDev.State.Link = LinkDef.SYSTEM_LINK_ON;
