@@ -70,7 +70,6 @@ namespace EmgEyeBLE
     {
       //---< バイナリの読み込み >---
 
-      var CmdLink = new ClassLink();
       var CmdMainDisp = new EmgEyeBLE.Main.ClassMainDisp();
       var CmdFile = new EmgEyeBLE.Main.ClassMainFile();
 
@@ -603,7 +602,7 @@ namespace EmgEyeBLE
       stReader.Dispose();
 
       //・バッファに収まらない場合は未処理データを破棄
-      if ((long)stDev.Recv.Raw.Len + abytBuf.LongLength > stDev.Recv.Raw.Data.LongLength)
+      if (stDev.Recv.Raw.Len + abytBuf.LongLength > stDev.Recv.Raw.Data.LongLength)
       {
         stDev.Recv.Raw.Len = 0;
         // Checked only after Len has been reset to 0, so here the chunk is compared against the
@@ -615,7 +614,7 @@ namespace EmgEyeBLE
       }
 
       //・受信データ追加
-      Array.Copy(abytBuf, 0L, stDev.Recv.Raw.Data, (long)stDev.Recv.Raw.Len, (long)args.CharacteristicValue.Length);
+      Array.Copy(abytBuf, 0L, stDev.Recv.Raw.Data, stDev.Recv.Raw.Len, args.CharacteristicValue.Length);
       // Len must advance only after the copy, so RecvData sees exactly the bytes that have been
       // stored. For example, with 20 pending bytes and a 12-byte chunk, the copy fills indexes
       // 20..31 and Len becomes 32.

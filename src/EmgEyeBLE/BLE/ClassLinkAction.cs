@@ -142,7 +142,7 @@ namespace EmgEyeBLE.BLE
                 do
                 {
                 }while (stDev.Send.Cmd == 
-                        (byte)LinkDef.SYSTEM_CMD_SND_STOP);
+                        LinkDef.SYSTEM_CMD_SND_STOP);
 
                 stDev.Send.Cmd = LinkDef.SYSTEM_CMD_SND_QUIT;
             }

@@ -24,13 +24,13 @@ namespace EmgEyeBLE.BLE
                     case 0:
                         // For an even i: byte A gives the high 8 bits and the high nibble of byte
                         // B gives the low 4. A=0xAB and B=0xCD gives 0xABC.
-                        emg_temp[i] = (int)((stDev.Recv.Raw.Data[4 + i + i / 2] * 16) +
+                        emg_temp[i] = ((stDev.Recv.Raw.Data[4 + i + i / 2] * 16) +
                                              stDev.Recv.Raw.Data[4 + i + (i / 2) + 1] / 16);
                         break;
                     case 1:
                         // For an odd i: the low nibble of B and then byte C. B=0xCD and C=0xEF
                         // gives 0xDEF.
-                        emg_temp[i] = (int)((stDev.Recv.Raw.Data[4 + i + i / 2] & 0x0F) * 256 +
+                        emg_temp[i] = ((stDev.Recv.Raw.Data[4 + i + i / 2] & 0x0F) * 256 +
                                              stDev.Recv.Raw.Data[4 + i + (i / 2) + 1]);
                         break;
                 }

@@ -132,7 +132,7 @@ namespace EmgEyeBLE.Main
             }
             // Assigning a value outside the bar's Minimum..Maximum range throws, so Ah.Value must
             // stay inside it.
-            Progress.Value = (int)stDev.State.Ah.Value;
+            Progress.Value = stDev.State.Ah.Value;
         }
 
         private void UpdateStartState(ref CheckBox CheckAction, ref CheckBox CheckSave, ref ClassLinkSturct.DevInfo stDev)
@@ -211,8 +211,6 @@ namespace EmgEyeBLE.Main
 
         public void UpdateFolderPath(ref TextBox Text)
         {
-            String strPath = "";
-
             FolderBrowserDialog dlg = new FolderBrowserDialog();
 
             dlg.Description      = "フォルダを指定してください";
@@ -223,8 +221,7 @@ namespace EmgEyeBLE.Main
 
             if(dlg.ShowDialog() == DialogResult.OK)
             {
-                strPath = dlg.SelectedPath;
-                Text.Text = strPath;
+                Text.Text = dlg.SelectedPath;
             }
 
             dlg.Dispose();
@@ -445,9 +442,8 @@ namespace EmgEyeBLE.Main
         public void UpdatePanelDispPos(ref Panel Panel, int iWidth, int iHeight)
         {
             Panel.Left = iWidth / 2 - Panel.Width / 2;
-            // (3 * h) / 3 equals h, so the panel's bottom edge sits at the vertical centre; it is
-            // centred horizontally.
-            Panel.Top = iHeight / 2 - (3 * Panel.Height) / 3;
+            // The panel's bottom edge sits at the vertical centre; it is centred horizontally.
+            Panel.Top = iHeight / 2 - Panel.Height;
         }
 
         /// <summary>

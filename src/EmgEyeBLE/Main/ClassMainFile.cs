@@ -48,10 +48,7 @@ namespace EmgEyeBLE.Main
         /// </summary>
         private void GetConfPath(ref String strPath)
         {
-            String strCurPath;
-
-            strCurPath = System.IO.Directory.GetCurrentDirectory();
-            strPath    = strCurPath + "\\EmgEyeBLE.ini";
+            strPath = System.IO.Directory.GetCurrentDirectory() + "\\EmgEyeBLE.ini";
         }
 
         /// <summary>
