@@ -131,9 +131,9 @@ namespace EmgEyeBLE
     {
       //・BLE終了処理
 
-      var okLinkAction = new ClassLinkAction();
+      var CmdLinkAction = new ClassLinkAction();
       // The link is stopped before scanning stops. The watcher is not restarted here.
-      okLinkAction.StopLinkState(ref CheckLink, ref stGatt);
+      CmdLinkAction.StopLinkState(ref CheckLink, ref stGatt);
       stGatt.Adv.Watcher.Stop();
     }
 

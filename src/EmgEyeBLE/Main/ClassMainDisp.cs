@@ -138,7 +138,7 @@ namespace EmgEyeBLE.Main
         private void UpdateStartState(ref CheckBox CheckAction, ref CheckBox CheckSave, ref ClassLinkSturct.DevInfo stDev)
         {
             // A new file helper is created on every call.
-            ClassLinkFile m_classLinkFile = new ClassLinkFile();
+            ClassLinkFile classLinkFile = new ClassLinkFile();
 
             if(stDev.State.Start == true)
             {
@@ -149,7 +149,7 @@ namespace EmgEyeBLE.Main
                 CheckAction.Text = "開始(&A)";
                 // Data is written out each time acquisition is found stopped, which happens on
                 // every refresh while idle, not only on the stop transition.
-                m_classLinkFile.SaveEmgData(ref stDev);
+                classLinkFile.SaveEmgData(ref stDev);
             }
 
             CheckAction.Checked = stDev.State.Start;
@@ -178,7 +178,7 @@ namespace EmgEyeBLE.Main
         public void UpdateDevState(ref Panel Panel, ref Label Label, ref ProgressBar Progress, ref CheckBox CheckAction, ref CheckBox CheckSave,
                                    ref ClassLinkSturct.DevInfo stDev)
         {
-            ClassLinkFile m_classLinkFile = new ClassLinkFile();
+            ClassLinkFile classLinkFile = new ClassLinkFile();
 
             if(stDev.State.Link == LinkDef.SYSTEM_LINK_ON)
             {
@@ -202,7 +202,7 @@ namespace EmgEyeBLE.Main
                 Progress.Value = 0;
 
                 // While unlinked, buffered data is written out on every refresh.
-                m_classLinkFile.SaveEmgData(ref stDev);
+                classLinkFile.SaveEmgData(ref stDev);
             }
 
             UpdateStartState(ref CheckAction, ref CheckSave, ref stDev);
@@ -262,14 +262,14 @@ namespace EmgEyeBLE.Main
 
         public void ChangeConfScreen(ref Panel PanelMain, ref Panel PanelConf, ref ClassLinkSturct.DevInfo stDev)
         {
-            ClassMainFile m_classMainFile = new ClassMainFile();
+            ClassMainFile classMainFile = new ClassMainFile();
 
             // Settings are saved and the view returns to the main panel only when a write was
             // requested and the link is up; otherwise the request stays pending.
             if((stDev.State.Conf.Write == true) && (LinkDef.SYSTEM_LINK_ON == stDev.State.Link))
             {
 
-                m_classMainFile.SaveParamConf(ref stDev);
+                classMainFile.SaveParamConf(ref stDev);
 
                 PanelMain.Visible = true;
                 PanelConf.Visible = false;
