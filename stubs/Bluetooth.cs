@@ -242,7 +242,7 @@ namespace Windows.Devices.Bluetooth.GenericAttributeProfile
             return new AsyncOperation<GattCommunicationStatus>(() =>
             {
                 Service.CheckOpen();
-                return Service.Sensor.Receive((byte[])((Storage.Streams.Buffer)value).Data.Clone())
+                return Service.Sensor.Receive(((Storage.Streams.Buffer)value).Data)
                     ? GattCommunicationStatus.Success
                     : GattCommunicationStatus.Unreachable;
             });

@@ -51,7 +51,7 @@ static File read_file(const char *name)
 /* Trimmed span [*b, *e) of the line [b, e), without the line end. */
 static void trim(const char **b, const char **e)
 {
-    while (*e > *b && ((*e)[-1] == '\r' || isspace((unsigned char)(*e)[-1])))
+    while (*e > *b && isspace((unsigned char)(*e)[-1]))
     {
         (*e)--;
     }
