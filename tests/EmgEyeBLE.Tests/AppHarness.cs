@@ -151,15 +151,18 @@ namespace EmgEyeBLE.Tests
                 WaitFor(() => Dev.State.Link == LinkDef.SYSTEM_LINK_OFF, "unlinked");
                 Ui(() => Form.Close());
             }
-            WaitFor(() => !Get<System.ComponentModel.BackgroundWorker>("BgWorkerCmd").IsBusy &&
-                          !Get<System.ComponentModel.BackgroundWorker>("BgWorkerRelink").IsBusy &&
-                          !Get<System.ComponentModel.BackgroundWorker>("BgWorkerLink").IsBusy, "workers ended");
+            WaitFor(() => !WorkerBusy("BgWorkerCmd") && !WorkerBusy("BgWorkerRelink") && !LinkWorkerBusy, "workers ended");
             CloseLink();
         }
 
         public bool LinkWorkerBusy
         {
-            get { return Ui(() => Get<System.ComponentModel.BackgroundWorker>("BgWorkerLink").IsBusy); }
+            get { return WorkerBusy("BgWorkerLink"); }
+        }
+
+        private bool WorkerBusy(string worker)
+        {
+            return Ui(() => Get<System.ComponentModel.BackgroundWorker>(worker).IsBusy);
         }
 
         /// <summary>
